@@ -1,0 +1,44 @@
+/// <summary>
+///   ローカライズされた文字列などを検索するための、厳密に型指定されたリソース クラスです。
+/// </summary>
+// このクラスは StronglyTypedResourceBuilder クラスが ResGen
+// または Visual Studio のようなツールを使用して自動生成されました。
+// メンバーを追加または削除するには、.ResX ファイルを編集して、/str オプションと共に
+// ResGen を実行し直すか、または VS プロジェクトをビルドし直します。
+[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+internal sealed class Resources2 {
+
+	private static global::System.Resources.ResourceManager resourceMan;
+	
+	private static global::System.Globalization.CultureInfo resourceCulture;
+	
+	internal Resources2() {
+	}
+	
+	/// <summary>
+	///   このクラスで使用されているキャッシュされた ResourceManager インスタンスを返します。
+	/// </summary>
+	internal static global::System.Resources.ResourceManager GetResourceManager() {
+		if (object.ReferenceEquals(resourceMan, null)) {
+			global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("RegexChk.Properties.Resources", typeof(Resources2).Assembly);
+			resourceMan = temp;
+		}
+		return resourceMan;
+	}
+	
+	/// <summary>
+	///   すべてのリソース参照に対して使用するカルチャを返します。
+	/// </summary>
+	internal static global::System.Globalization.CultureInfo GetCulture() {
+		return resourceCulture;
+	}
+
+	/// <summary>
+	///   厳密に型指定されたこのリソース クラスを使用して、現在のスレッドの現在のカルチャ
+	///   をすべてのリソース参照に対してオーバーライドします。
+	/// </summary>
+	internal static void SetCulture(global::System.Globalization.CultureInfo value) {
+		resourceCulture = value;
+	}
+}
