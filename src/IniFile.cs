@@ -57,4 +57,22 @@ public sealed class IniFile
             + Application.ProductName
             + StringLookup.nt(686288367);
     }
+
+    /// <summary>
+    /// 指定セクションのキーの値を読みます。無い場合は既定値を返します。
+    /// </summary>
+    public string GetString(string section, string key, string defaultValue)
+    {
+        StringBuilder result = new StringBuilder(1024);
+        GetPrivateProfileString(section, key, defaultValue, result, result.Capacity, this.iniFilePath);
+        return result.ToString();
+    }
+
+    /// <summary>
+    /// 指定セクションのキーに値を書き込みます。
+    /// </summary>
+    public void WriteString(string section, string key, string value)
+    {
+        WritePrivateProfileString(section, key, value, this.iniFilePath);
+    }
 }

@@ -21,4 +21,6 @@ public static class SessionState
     public static string DefaultPatternText = @"/0[^\d]+";
 
     public static bool ShowStartupDialog = true;
+
+    public static string TH_CheckPassType = string.Empty;
 }

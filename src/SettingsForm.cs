@@ -349,7 +349,7 @@ public sealed class SettingsForm : Form {
 			}
 
 			//変更があったかをハッシュ値で判定
-			AppState.settingsStore.Save(AppState.settings);
+			AppState.settingsStore.SaveToFile(AppState.settings);
 			// The hash is taken after Save, from the same settings object the Load hash came from.
 			Int32 _hashNew = AppState.settings.GetHashCode();
 
