@@ -15,6 +15,8 @@ internal static class Ui
 {
 	private static readonly Queue<Action<Form>> steps = new Queue<Action<Form>>();
 	private static readonly List<Form> handled = new List<Form>();
+	private static Exception stepError;
+	private static int idleTicks;
 
 	public static void Run(Action body)
 	{
@@ -43,6 +45,8 @@ internal static class Ui
 		thread.Start();
 		thread.Join();
 		steps.Clear();
+		error = error ?? stepError;
+		stepError = null;
 		if (error != null)
 		{
 			ExceptionDispatchInfo.Capture(error).Throw();
@@ -57,14 +61,36 @@ internal static class Ui
 	private static void OnTick(object sender, EventArgs e)
 	{
 		Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && !handled.Contains(f));
-		if (form == null || steps.Count == 0)
+		if (form == null)
 		{
 			return;
 		}
+		if (steps.Count == 0)
+		{
+			// 手順の無いダイアログは 5 秒で閉じ、失敗として報告します
+			if (++idleTicks > 100)
+			{
+				stepError = stepError ?? new InvalidOperationException("unexpected dialog: " + form.Text + " " + MessageOf(form));
+				form.Close();
+			}
+			return;
+		}
+		idleTicks = 0;
 		handled.Add(form);
 		// 手順は Tick の外で動かします (手順の中で開いたダイアログにも Tick が届くように)
 		Action<Form> step = steps.Dequeue();
-		form.BeginInvoke((MethodInvoker)delegate { step(form); });
+		form.BeginInvoke((MethodInvoker)delegate
+		{
+			try
+			{
+				step(form);
+			}
+			catch (Exception ex)
+			{
+				stepError = stepError ?? ex;
+				form.Close();
+			}
+		});
 	}
 
 	/// <summary>前回の実行が残したファイルを消します。</summary>
@@ -111,7 +137,22 @@ internal static class Ui
 
 	public static ToolStripMenuItem Menu(Form form, string name)
 	{
-		return (ToolStripMenuItem)form.MainMenuStrip.Items.Find(name, true)[0];
+		return Items(form.MainMenuStrip.Items).OfType<ToolStripMenuItem>().First(item => item.Name == name);
+	}
+
+	public static IEnumerable<ToolStripItem> Items(ToolStripItemCollection items)
+	{
+		foreach (ToolStripItem item in items)
+		{
+			yield return item;
+			if (item is ToolStripMenuItem)
+			{
+				foreach (ToolStripItem child in Items(((ToolStripMenuItem)item).DropDownItems))
+				{
+					yield return child;
+				}
+			}
+		}
 	}
 
 	/// <summary>ボタンの文字列で押します (MessageBoxForm など)。</summary>
@@ -132,6 +173,19 @@ internal static class Ui
 	public static string MessageOf(Form box)
 	{
 		return string.Join("|", box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box)));
+	}
+
+	/// <summary>ファイル選択画面 (Mono) にパスを入れて決定します。</summary>
+	public static void ChooseFile(Form dialog, string path)
+	{
+		All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+		Click(dialog, dialog.Text == "Open" ? "Open" : "Save");
+	}
+
+	/// <summary>コントロールのクリックを送ります (PerformClick の無い部品用)。</summary>
+	public static void Raise(Control control, string method, EventArgs e)
+	{
+		typeof(Control).GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new Type[] { e.GetType() }, null).Invoke(control, new object[] { e });
 	}
 
 	public static IEnumerable<Control> All(Control parent)
