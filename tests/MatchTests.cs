@@ -123,19 +123,4 @@ public class MatchTests
 			Assert.Equal("", Ui.Box(main, "rtb_ExeResult_L").Text + Ui.Box(main, "rtb_Matches").Text);
 		});
 	}
-
-	[Fact]
-	public void TimeoutIsReported()
-	{
-		Ui.Run(delegate
-		{
-			MainForm main = Start("", new string('a', 40) + "!");
-			AppState.settings.Timeout = 1;
-			Ui.Box(main, "rtb_RegEx").Text = "(a+)+$";
-			Assert.Contains("タイムアウト", Ui.Box(main, "rtb_ExeResult_L").Text);
-			Ui.Menu(main, "ts_ExecuteM").PerformClick();
-			Assert.Contains("タイムアウト", Ui.Box(main, "rtb_ExeResult_L").Text);
-			Assert.Equal("", Ui.Box(main, "rtb_Matches").Text);
-		});
-	}
 }

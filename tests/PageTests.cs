@@ -223,7 +223,12 @@ public class PageTests
 			Assert.Equal("a", Ui.Box(main, "rtb_RegEx").Text);
 			Ui.Expect(delegate (Form viewer)
 			{
-				Ui.All(viewer).OfType<RichTextBox>().First().Text = "big source";
+				RichTextBox box = Ui.All(viewer).OfType<RichTextBox>().First();
+				box.Text = "big source";
+				box.Focus();
+				Ui.Items(viewer.MainMenuStrip.Items).First(item => item.Name == "ts_SelectAllM").PerformClick();
+				Ui.Items(viewer.MainMenuStrip.Items).First(item => item.Name == "ts_CopyM").PerformClick();
+				Assert.Equal("big source", Clipboard.GetText());
 				Ui.Click(viewer, "OK");
 			});
 			Ui.Find<Button>(main, "btn_OrgStr").PerformClick();

@@ -27,4 +27,41 @@ public class StartTests
 			main.Close();
 		});
 	}
+
+	[Fact]
+	public void CancelRunsAsC()
+	{
+		Ui.Reset();
+		Ui.Run(delegate
+		{
+			Ui.Expect(delegate (Form dialog) { dialog.CancelButton.PerformClick(); });
+			MainForm main = new MainForm();
+			Assert.Equal("C", SessionState.TH_CheckPassType);
+			Assert.Equal("Page1", AppState.pages[0].Name);
+		});
+	}
+
+	[Fact]
+	public void ExpiredTrialRefusesTheCodeAndRunsAsR()
+	{
+		Ui.Reset();
+		RegexChk.AppSettings settings = new RegexChk.AppSettings();
+		settings.SD = System.DateTime.Now.AddDays(-40).Ticks;
+		AppState.settingsStore.SaveToFile(settings);
+		Ui.Run(delegate
+		{
+			string told = null;
+			Ui.Expect(delegate (Form dialog)
+			{
+				Ui.PassTrial(dialog);
+				Assert.True(dialog.Visible);
+				dialog.CancelButton.PerformClick();
+			});
+			Ui.Expect(delegate (Form box) { told = Ui.MessageOf(box); box.Close(); });
+			MainForm main = new MainForm();
+			Assert.Contains("expired", told);
+			Assert.Equal("R", SessionState.TH_CheckPassType);
+			Assert.Equal(settings.SD, AppState.settings.SD);
+		});
+	}
 }

@@ -188,6 +188,14 @@ internal static class Ui
 		typeof(Control).GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new Type[] { e.GetType() }, null).Invoke(control, new object[] { e });
 	}
 
+	/// <summary>右クリックと同じく WM_CONTEXTMENU を送って右クリックメニューを開きます。</summary>
+	public static ContextMenuStrip OpenContextMenu(Control control)
+	{
+		Message message = Message.Create(control.Handle, 0x7B, control.Handle, (IntPtr)(-1));
+		control.GetType().GetMethod("WndProc", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(control, new object[] { message });
+		return control.ContextMenuStrip;
+	}
+
 	public static IEnumerable<Control> All(Control parent)
 	{
 		foreach (Control child in parent.Controls)
