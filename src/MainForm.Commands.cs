@@ -196,22 +196,24 @@ sealed partial class MainForm : Form
 
 	private void CmMoveBack(object sender, EventArgs e)
 	{
-		if (this.backHistory.Count > 0)
-		{
-			int index = this.backHistory[this.backHistory.Count - 1];
-			this.backHistory.RemoveAt(this.backHistory.Count - 1);
-			this.forwardHistory.Add(AppState.pageIndex);
-			this.MovePage(index, false);
-		}
+		this.MoveInHistory(this.backHistory, this.forwardHistory);
 	}
 
 	private void CmMoveForward(object sender, EventArgs e)
 	{
-		if (this.forwardHistory.Count > 0)
+		this.MoveInHistory(this.forwardHistory, this.backHistory);
+	}
+
+	/// <summary>
+	/// 履歴 from の最後のページに移り、今のページを履歴 to に積みます。
+	/// </summary>
+	private void MoveInHistory(List<int> from, List<int> to)
+	{
+		if (from.Count > 0)
 		{
-			int index = this.forwardHistory[this.forwardHistory.Count - 1];
-			this.forwardHistory.RemoveAt(this.forwardHistory.Count - 1);
-			this.backHistory.Add(AppState.pageIndex);
+			int index = from[from.Count - 1];
+			from.RemoveAt(from.Count - 1);
+			to.Add(AppState.pageIndex);
 			this.MovePage(index, false);
 		}
 	}
