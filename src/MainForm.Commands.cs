@@ -81,6 +81,14 @@ sealed partial class MainForm : Form
 	private void InitializeSwapper()
 	{
 		this.loadedOrder = (AppDataPage[])AppState.pages.Clone();
+		this.ShowPages();
+	}
+
+	/// <summary>
+	/// ページの並びが変わった後に、履歴を消し、ページ選択ボックスを作り直して AppState.pageIndex のページを表示します。
+	/// </summary>
+	private void ShowPages()
+	{
 		this.backHistory.Clear();
 		this.forwardHistory.Clear();
 		this.RebuildPageBox();
@@ -180,7 +188,7 @@ sealed partial class MainForm : Form
 	}
 
 	/// <summary>
-	/// ページの並びを変えた後、表示中のページを追いかけ、履歴を消します。
+	/// ページの並びを変え、表示中のページを追いかけます。
 	/// </summary>
 	private void ReorderPages(AppDataPage[] pages)
 	{
@@ -188,10 +196,7 @@ sealed partial class MainForm : Form
 		AppDataPage current = AppState.pages[AppState.pageIndex];
 		AppState.pages = pages;
 		AppState.pageIndex = Math.Max(0, Array.IndexOf(pages, current));
-		this.backHistory.Clear();
-		this.forwardHistory.Clear();
-		this.RebuildPageBox();
-		this.LoadPage();
+		this.ShowPages();
 	}
 
 	private void CmMoveBack(object sender, EventArgs e)
@@ -267,7 +272,7 @@ sealed partial class MainForm : Form
 	{
 		if (AppState.pages.Length == 1)
 		{
-			this.ShowMessage("最後のページは削除できません。", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			this.ShowMessage("最後のページは削除できません。", MessageBoxIcon.Exclamation);
 			return;
 		}
 		if (this.iniFile.GetString("Message", "DeletePage", "0") != "1")
@@ -288,10 +293,7 @@ sealed partial class MainForm : Form
 		pages.RemoveAt(AppState.pageIndex);
 		AppState.pages = pages.ToArray();
 		AppState.pageIndex = Math.Min(AppState.pageIndex, pages.Count - 1);
-		this.backHistory.Clear();
-		this.forwardHistory.Clear();
-		this.RebuildPageBox();
-		this.LoadPage();
+		this.ShowPages();
 	}
 
 	private void CmPageProperty(object sender, EventArgs e)
@@ -360,7 +362,7 @@ sealed partial class MainForm : Form
 			AppDataPage[] pages = (AppDataPage[])new SerializedSetting(typeof(AppDataPage[]), openFileDialog.FileName).LoadFromFile();
 			if (pages == null || pages.Length == 0)
 			{
-				this.ShowMessage("ページセットのファイルではありません。\n" + openFileDialog.FileName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				this.ShowMessage("ページセットのファイルではありません。\n" + openFileDialog.FileName, MessageBoxIcon.Hand);
 				return;
 			}
 			AppState.pages = pages;
@@ -376,7 +378,7 @@ sealed partial class MainForm : Form
 		SerializedSetting store = this.lastFilePath.Length == 0 ? AppState.pagesStore : new SerializedSetting(typeof(AppDataPage[]), this.lastFilePath);
 		if (!store.SaveToFile(AppState.pages))
 		{
-			this.ShowMessage("保存できませんでした。\n" + this.lastFilePath, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			this.ShowMessage("保存できませんでした。\n" + this.lastFilePath, MessageBoxIcon.Hand);
 		}
 	}
 
@@ -433,12 +435,10 @@ sealed partial class MainForm : Form
 		}
 	}
 
-	private void CmOptionChanged(object sender, EventArgs e)
-	{
-		this.RunRegex(false);
-	}
-
-	private void CmReplaceModeChanged(object sender, EventArgs e)
+	/// <summary>
+	/// オプションや置換の仕方が変わったので実行し直します。
+	/// </summary>
+	private void CmRerun(object sender, EventArgs e)
 	{
 		this.RunRegex(false);
 	}
@@ -874,7 +874,7 @@ sealed partial class MainForm : Form
 		string path = Path.Combine(Path.GetDirectoryName(typeof(MainForm).Assembly.Location), (string)((ToolStripItem)sender).Tag);
 		if (!File.Exists(path))
 		{
-			this.ShowMessage("ファイルが見つかりません。\n" + path, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			this.ShowMessage("ファイルが見つかりません。\n" + path, MessageBoxIcon.Exclamation);
 			return;
 		}
 		using (TextViewerForm viewer = new TextViewerForm(new MenuEntry[] { this.ts_EditM.DeepClone(true) }, this.cms_Edit, File.ReadAllText(path)))
@@ -898,11 +898,11 @@ sealed partial class MainForm : Form
 		new UpdateChecker(this.iniFile.GetString("Update", "Url", string.Empty), Encoding.UTF8).CheckForUpdate(Application.ProductName);
 	}
 
-	private DialogResult ShowMessage(string message, MessageBoxButtons buttons, MessageBoxIcon icon)
+	private void ShowMessage(string message, MessageBoxIcon icon)
 	{
-		using (MessageBoxForm messageBox = new MessageBoxForm(message, Application.ProductName, buttons, icon, false))
+		using (MessageBoxForm messageBox = new MessageBoxForm(message, Application.ProductName, MessageBoxButtons.OK, icon, false))
 		{
-			return messageBox.ShowDialog(this);
+			messageBox.ShowDialog(this);
 		}
 	}
 

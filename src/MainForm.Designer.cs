@@ -125,7 +125,7 @@ sealed partial class MainForm : Form
 		this.lbl_ReplacedStr.Name = "lbl_ReplacedStr";
 		this.rbtn_ReplaceFirst.AutoSize = true;
 		this.rbtn_ReplaceFirst.Name = "rbtn_ReplaceFirst";
-		this.rbtn_ReplaceFirst.CheckedChanged += new System.EventHandler(this.CmReplaceModeChanged);
+		this.rbtn_ReplaceFirst.CheckedChanged += new System.EventHandler(this.CmRerun);
 		this.rbtn_ReplaceAll.AutoSize = true;
 		this.rbtn_ReplaceAll.Checked = true;
 		this.rbtn_ReplaceAll.Name = "rbtn_ReplaceAll";
