@@ -547,6 +547,8 @@ sealed partial class MainForm : Form
 		form.Shown += delegate { worker.Start(); };
 		form.ShowDialog(this);
 		form.Dispose();
+		// Mono では、ウィンドウマネージャが有効にする前に閉じた画面がキーボードのフォーカスを持ち去るので、取り戻します
+		this.Focus();
 	}
 
 	private void ShowResults(Regex regex, string source, Match[] matches, string replaced, int replacedCount)

@@ -90,6 +90,20 @@ public class MatchTests
 	}
 
 	[Fact]
+	public void F5KeepsTheKeyboardOnTheBox()
+	{
+		Ui.Run(delegate
+		{
+			MainForm main = Start("an", "banana");
+			RichTextBox box = Ui.Box(main, "rtb_RegEx");
+			Assert.True(box.Focus());
+			Message f5 = Message.Create(box.Handle, 0x100, (System.IntPtr)Keys.F5, System.IntPtr.Zero);
+			Assert.True(box.PreProcessMessage(ref f5));
+			Assert.True(box.Focused);
+		});
+	}
+
+	[Fact]
 	public void CopyMatchesCopyPreviewAndClear()
 	{
 		Ui.Run(delegate

@@ -60,17 +60,19 @@ internal static class Ui
 
 	private static void OnTick(object sender, EventArgs e)
 	{
-		Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && !handled.Contains(f));
+		Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
 		if (form == null)
 		{
+			idleTicks = 0;
 			return;
 		}
-		if (steps.Count == 0)
+		if (steps.Count == 0 || handled.Contains(form))
 		{
-			// 手順の無いダイアログは 5 秒で閉じ、失敗として報告します
+			// 手順の無いダイアログと、手順の後も開いたままのダイアログは 5 秒で閉じ、失敗として報告します
 			if (++idleTicks > 100)
 			{
-				stepError = stepError ?? new InvalidOperationException("unexpected dialog: " + form.Text + " " + MessageOf(form));
+				stepError = stepError ?? new InvalidOperationException((handled.Contains(form) ? "dialog still open: " : "unexpected dialog: ") + form.Text + " " + MessageOf(form));
+				idleTicks = 0;
 				form.Close();
 			}
 			return;
@@ -178,6 +180,8 @@ internal static class Ui
 	/// <summary>ファイル選択画面 (Mono) にパスを入れて決定します。</summary>
 	public static void ChooseFile(Form dialog, string path)
 	{
+		// 記憶されたフォルダ (~/.mono/mwf_config) が無くなっていても選べるよう、先に個人用フォルダへ移ります
+		Raise(All(dialog).First(c => c.Text == "Personal"), "OnClick", EventArgs.Empty);
 		All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
 		Click(dialog, dialog.Text == "Open" ? "Open" : "Save");
 	}
