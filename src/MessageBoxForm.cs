@@ -130,7 +130,7 @@ public sealed class MessageBoxForm : Form {
 				break;
 			case MessageBoxIcon.Hand:
 				this.picIcon.Image	= SystemIcons.Error.ToBitmap();
-				this._sound			= SystemSounds.Beep;
+				this._sound			= SystemSounds.Hand;
 				break;
 			// With no icon, the picture column is shrunk to a fixed 20 px and its margin removed,
 			// so the message still keeps a small left gap.
@@ -150,6 +150,9 @@ public sealed class MessageBoxForm : Form {
 	protected override void Dispose(Boolean disposing) {
 		if (disposing && (this.components != null)) {
 			this.components.Dispose();
+		}
+		if (disposing && (this.picIcon.Image != null)) {
+			this.picIcon.Image.Dispose();
 		}
 		base.Dispose(disposing);
 	}

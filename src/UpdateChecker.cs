@@ -151,7 +151,9 @@ public sealed class UpdateChecker
                             }
                         }
                         catch (Exception ex)
-                        { }
+                        {
+                            MessageBox.Show(ex.Message, appName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        }
                     }
                 }
                 else
@@ -200,6 +202,12 @@ public sealed class UpdateChecker
             }
             catch
             {
+                // A partly loaded document is dropped, so it stays empty as GetUpdateInfo expects.
+                doc.RemoveAll();
+                if (response != null)
+                {
+                    response.Close();
+                }
             }
         }
     }
