@@ -812,7 +812,7 @@ sealed partial class MainForm : Form
 	/// </summary>
 	private void ApplyLanguage()
 	{
-		Resources2.SetCulture(new CultureInfo(this.ts_LangEnM.Checked ? "en" : "ja"));
+		Resources.SetCulture(new CultureInfo(this.ts_LangEnM.Checked ? "en" : "ja"));
 		List<ToolStripItem> items = new List<ToolStripItem>();
 		foreach (ToolStripItem item in this.ts_MainTools.Items)
 		{
@@ -848,7 +848,7 @@ sealed partial class MainForm : Form
 
 	private void SetText(string name, Action<string> setter)
 	{
-		string text = Resources2.GetResourceManager().GetString(name, Resources2.GetCulture());
+		string text = Resources.GetResourceManager().GetString(name, Resources.GetCulture());
 		if (text != null)
 		{
 			setter(text);

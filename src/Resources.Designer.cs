@@ -7,13 +7,13 @@
 // ResGen を実行し直すか、または VS プロジェクトをビルドし直します。
 [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
 [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-internal sealed class Resources2 {
+internal sealed class Resources {
 
 	private static global::System.Resources.ResourceManager resourceMan;
 	
 	private static global::System.Globalization.CultureInfo resourceCulture;
 	
-	internal Resources2() {
+	internal Resources() {
 	}
 	
 	/// <summary>
@@ -21,7 +21,7 @@ internal sealed class Resources2 {
 	/// </summary>
 	internal static global::System.Resources.ResourceManager GetResourceManager() {
 		if (object.ReferenceEquals(resourceMan, null)) {
-			global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("RegexChk.Properties.Resources", typeof(Resources2).Assembly);
+			global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("RegexChk.Properties.Resources", typeof(Resources).Assembly);
 			resourceMan = temp;
 		}
 		return resourceMan;
