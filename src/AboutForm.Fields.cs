@@ -18,7 +18,7 @@ public sealed partial class AboutForm : Form
     private Assembly assembly;
 
     [DllImport("shell32.dll")]
-    private static extern IntPtr SHGetFileInfo(string pszPath, int dwFileAttributes, ref FileInfo2 psfi, int cbFileInfo, int uFlags);
+    private static extern IntPtr SHGetFileInfo(string pszPath, int dwFileAttributes, ref SHFILEINFO psfi, int cbFileInfo, int uFlags);
 
     private string iconPath = string.Empty;
     private DisplayMode displayMode = DisplayMode.IconAndText;
@@ -49,7 +49,7 @@ public sealed partial class AboutForm : Form
 	}
 
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
-    private struct FileInfo2
+    private struct SHFILEINFO
     {
         public IntPtr hIcon;
         public IntPtr iIcon;

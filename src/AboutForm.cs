@@ -25,7 +25,7 @@ public sealed partial class AboutForm : Form
 		this.iconPath = this.assembly.Location;
 		if (this.displayMode == DisplayMode.IconAndText)
 		{
-			FileInfo2 info = new FileInfo2();
+			SHFILEINFO info = new SHFILEINFO();
 			if (SHGetFileInfo(this.iconPath, 0, ref info, Marshal.SizeOf(info), SHGFI_ICON) != IntPtr.Zero && info.hIcon != IntPtr.Zero)
 			{
 				this.pb_AboutIcon.Image = Icon.FromHandle(info.hIcon).ToBitmap();
