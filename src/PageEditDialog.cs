@@ -6,8 +6,8 @@ public sealed class PageEditDialog : System.Windows.Forms.Form {
     private System.Windows.Forms.Label label1;
     private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
     private System.Windows.Forms.Label label4;
-    private System.Windows.Forms.RadioButton rbtnNormal;
-    private System.Windows.Forms.RadioButton rbtnIgnoreCase;
+    private System.Windows.Forms.RadioButton rbtnReadOnly;
+    private System.Windows.Forms.RadioButton rbtnReadWrite;
 
     public PageEditDialog() {
         InitializeComponent();
@@ -28,8 +28,8 @@ public sealed class PageEditDialog : System.Windows.Forms.Form {
         this.textBox2 = new System.Windows.Forms.TextBox();
         this.label1 = new System.Windows.Forms.Label();
         this.label4 = new System.Windows.Forms.Label();
-        this.rbtnIgnoreCase = new System.Windows.Forms.RadioButton();
-        this.rbtnNormal = new System.Windows.Forms.RadioButton();
+        this.rbtnReadWrite = new System.Windows.Forms.RadioButton();
+        this.rbtnReadOnly = new System.Windows.Forms.RadioButton();
         this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
         this.tableLayoutPanel1.SuspendLayout();
         this.SuspendLayout();
@@ -83,29 +83,29 @@ public sealed class PageEditDialog : System.Windows.Forms.Form {
         this.label4.Text = "Option";
         this.label4.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
         // 
-        // rbtnIgnoreCase
+        // rbtnReadWrite
         // 
-        this.rbtnIgnoreCase.AutoSize = true;
-        this.rbtnIgnoreCase.Checked = true;
-        this.rbtnIgnoreCase.Dock = System.Windows.Forms.DockStyle.Left;
-        this.rbtnIgnoreCase.Location = new System.Drawing.Point(84, 28);
-        this.rbtnIgnoreCase.Name = "rbtnIgnoreCase";
-        this.rbtnIgnoreCase.Size = new System.Drawing.Size(47, 19);
-        this.rbtnIgnoreCase.TabIndex = 3;
-        this.rbtnIgnoreCase.TabStop = true;
-        this.rbtnIgnoreCase.Text = "R/W";
-        this.rbtnIgnoreCase.UseVisualStyleBackColor = true;
+        this.rbtnReadWrite.AutoSize = true;
+        this.rbtnReadWrite.Checked = true;
+        this.rbtnReadWrite.Dock = System.Windows.Forms.DockStyle.Left;
+        this.rbtnReadWrite.Location = new System.Drawing.Point(84, 28);
+        this.rbtnReadWrite.Name = "rbtnReadWrite";
+        this.rbtnReadWrite.Size = new System.Drawing.Size(47, 19);
+        this.rbtnReadWrite.TabIndex = 3;
+        this.rbtnReadWrite.TabStop = true;
+        this.rbtnReadWrite.Text = "R/W";
+        this.rbtnReadWrite.UseVisualStyleBackColor = true;
         // 
-        // rbtnNormal
+        // rbtnReadOnly
         // 
-        this.rbtnNormal.AutoSize = true;
-        this.rbtnNormal.Dock = System.Windows.Forms.DockStyle.Left;
-        this.rbtnNormal.Location = new System.Drawing.Point(137, 28);
-        this.rbtnNormal.Name = "rbtnNormal";
-        this.rbtnNormal.Size = new System.Drawing.Size(90, 19);
-        this.rbtnNormal.TabIndex = 4;
-        this.rbtnNormal.Text = "Read Only";
-        this.rbtnNormal.UseVisualStyleBackColor = true;
+        this.rbtnReadOnly.AutoSize = true;
+        this.rbtnReadOnly.Dock = System.Windows.Forms.DockStyle.Left;
+        this.rbtnReadOnly.Location = new System.Drawing.Point(137, 28);
+        this.rbtnReadOnly.Name = "rbtnReadOnly";
+        this.rbtnReadOnly.Size = new System.Drawing.Size(90, 19);
+        this.rbtnReadOnly.TabIndex = 4;
+        this.rbtnReadOnly.Text = "Read Only";
+        this.rbtnReadOnly.UseVisualStyleBackColor = true;
         // 
         // tableLayoutPanel1
         // 
@@ -115,9 +115,9 @@ public sealed class PageEditDialog : System.Windows.Forms.Form {
         this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle());
         this.tableLayoutPanel1.Controls.Add(this.label4, 0, 1);
         this.tableLayoutPanel1.Controls.Add(this.textBox2, 1, 0);
-        this.tableLayoutPanel1.Controls.Add(this.rbtnNormal, 2, 1);
+        this.tableLayoutPanel1.Controls.Add(this.rbtnReadOnly, 2, 1);
         this.tableLayoutPanel1.Controls.Add(this.label1, 0, 0);
-        this.tableLayoutPanel1.Controls.Add(this.rbtnIgnoreCase, 1, 1);
+        this.tableLayoutPanel1.Controls.Add(this.rbtnReadWrite, 1, 1);
         this.tableLayoutPanel1.Location = new System.Drawing.Point(12, 12);
         this.tableLayoutPanel1.Name = "tableLayoutPanel1";
         this.tableLayoutPanel1.RowCount = 2;
@@ -154,8 +154,8 @@ public sealed class PageEditDialog : System.Windows.Forms.Form {
     private void frmAppendFields_Load(object sender, System.EventArgs e) {
         appDataPagesHash = AppState.pages.GetHashCode();
         textBox2.Text = AppState.pages[AppState.pageIndex].Name;
-        rbtnIgnoreCase.Checked = !AppState.pages[AppState.pageIndex].ReadOnly;
-        rbtnNormal.Checked = !rbtnIgnoreCase.Checked;
+        rbtnReadWrite.Checked = !AppState.pages[AppState.pageIndex].ReadOnly;
+        rbtnReadOnly.Checked = !rbtnReadWrite.Checked;
     }
 
     private bool changed = false;
@@ -166,14 +166,13 @@ public sealed class PageEditDialog : System.Windows.Forms.Form {
 
     private void frmAppendFields_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e) {
         if (this.DialogResult == System.Windows.Forms.DialogResult.OK) {
-            bool readOnly = !rbtnIgnoreCase.Checked;
+            bool readOnly = !rbtnReadWrite.Checked;
             if (AppState.pages[AppState.pageIndex].Name != textBox2.Text || AppState.pages[AppState.pageIndex].ReadOnly != readOnly) {
                 changed = true;
             }
             AppState.pages[AppState.pageIndex].Name = textBox2.Text;
             AppState.pages[AppState.pageIndex].ReadOnly = readOnly;
-            int appDataPagesHash2 = AppState.pages.GetHashCode();
-            if (appDataPagesHash2 != appDataPagesHash) {
+            if (AppState.pages.GetHashCode() != appDataPagesHash) {
                 changed = true;
             }
         }

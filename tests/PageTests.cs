@@ -110,7 +110,7 @@ public class PageTests
 			Ui.Expect(delegate (Form dialog)
 			{
 				Ui.Find<TextBox>(dialog, "textBox2").Text = "Renamed";
-				Ui.Find<RadioButton>(dialog, "rbtnNormal").Checked = true;
+				Ui.Find<RadioButton>(dialog, "rbtnReadOnly").Checked = true;
 				dialog.AcceptButton.PerformClick();
 			});
 			Ui.Menu(main, "ts_PagePropertyM").PerformClick();
