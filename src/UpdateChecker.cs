@@ -68,15 +68,15 @@ public sealed class UpdateChecker
                     string name = xnode.Name;
                     if (name == StringLookup.nt(686277416))
                     {
-                        info.author = xnode.InnerText;
+                        info.appName = xnode.InnerText;
                     }
                     else if (name == StringLookup.nt(686277429))
                     {
-                        info.description = xnode.InnerText;
+                        info.version = xnode.InnerText;
                     }
                     else if (name == StringLookup.nt(686277383))
                     {
-                        info.category = xnode.InnerText;
+                        info.pageUrl = xnode.InnerText;
                     }
                     else if (name == StringLookup.nt(686277389))
                     {
@@ -96,9 +96,9 @@ public sealed class UpdateChecker
     {
         string msg, appName = StringLookup.nt(686285800);
         PageInfo info = GetUpdateInfo(key);
-        if (info.author != string.Empty)
+        if (info.appName != string.Empty)
         {
-            appName = info.author;
+            appName = info.appName;
         }
 
         try
@@ -106,11 +106,10 @@ public sealed class UpdateChecker
             Version current = this.assembly.GetName().Version;
             // The Version constructor throws on a null or malformed string, for example when the
             // key was not found. The outer catch turns that into the failure message.
-            Version latest = new Version(info.description);
-            int n = current.CompareTo(latest);
+            Version latest = new Version(info.version);
             // A zero or positive result means the running version is equal to or newer than the
             // published one, so no update is offered.
-            if (0 <= n)
+            if (0 <= current.CompareTo(latest))
             {
                 msg = StringLookup.nt(686277348);
                 MessageBox.Show(msg, appName, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -127,7 +126,7 @@ public sealed class UpdateChecker
                     msg += StringLookup.nt(686277262);
                     msg += info.notes;
                 }
-                if (info.category != string.Empty)
+                if (info.pageUrl != string.Empty)
                 {
                     msg += StringLookup.nt(686277262);
                     msg += StringLookup.nt(686277203);
@@ -144,7 +143,7 @@ public sealed class UpdateChecker
                             Uri pageUri;
                             // Only absolute http or https addresses are opened. Any other scheme
                             // taken from the downloaded data is ignored without a message.
-                            if (Uri.TryCreate(info.category, UriKind.Absolute, out pageUri)
+                            if (Uri.TryCreate(info.pageUrl, UriKind.Absolute, out pageUri)
                                 && (pageUri.Scheme == Uri.UriSchemeHttp || pageUri.Scheme == Uri.UriSchemeHttps))
                             {
                                 System.Diagnostics.Process.Start(pageUri.AbsoluteUri);
