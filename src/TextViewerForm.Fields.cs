@@ -33,8 +33,7 @@ public sealed partial class TextViewerForm : Form
 			this.richTextBox1.ForeColor = SystemColors.GrayText;
 		}
 		this.textHash = text.GetHashCode();
-		Font font = new Font(AppState.settings.FontName, AppState.settings.FontSize);
-		this.richTextBox1.Font = font;
+		this.richTextBox1.Font = new Font(AppState.settings.FontName, AppState.settings.FontSize);
 		this.richTextBox1.LanguageOption = RichTextBoxLanguageOptions.UIFonts;
 		this.richTextBox1.ContextMenuStrip = this.contextMenu;
 	}
