@@ -1,5 +1,5 @@
 public sealed class WindowLayoutStore {
-    private IniFile iniFile = new IniFile();
+    private IniFile iniFile;
 
     public WindowLayoutStore(string strPath) {
         this.iniFile = new IniFile(strPath);
@@ -18,12 +18,12 @@ public sealed class WindowLayoutStore {
     }
 
     public void RestoreFormPosition(System.Windows.Forms.Form form) {
-        string strValue = iniFile.GetString(form.Name, "WindowLeft", form.Left.ToString());
-        string strValue1 = iniFile.GetString(form.Name, "WindowTop", form.Top.ToString());
+        string left = iniFile.GetString(form.Name, "WindowLeft", form.Left.ToString());
+        string top = iniFile.GetString(form.Name, "WindowTop", form.Top.ToString());
 
         try {
-            form.Left = int.Parse(strValue);
-            form.Top = int.Parse(strValue1);
+            form.Left = int.Parse(left);
+            form.Top = int.Parse(top);
         } catch { }
     }
 
@@ -37,12 +37,12 @@ public sealed class WindowLayoutStore {
     }
 
     public void RestoreFormSize(System.Windows.Forms.Form form) {
-        string strValue = iniFile.GetString(form.Name, "WindowWidth", form.Width.ToString());
-        string strValue1 = iniFile.GetString(form.Name, "WindowHeight", form.Height.ToString());
+        string width = iniFile.GetString(form.Name, "WindowWidth", form.Width.ToString());
+        string height = iniFile.GetString(form.Name, "WindowHeight", form.Height.ToString());
 
         try {
-            form.Width = int.Parse(strValue);
-            form.Height = int.Parse(strValue1);
+            form.Width = int.Parse(width);
+            form.Height = int.Parse(height);
         } catch { }
 
     }
