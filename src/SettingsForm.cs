@@ -396,22 +396,22 @@ public sealed class SettingsForm : Form {
 		DataGridViewRow dr = this.dgvUserRegEx.Rows[selRow];
 		// The row is copied into a clone before the original is removed. The cell values are
 		// copied by hand because Clone does not carry them.
-		DataGridViewRow log = (DataGridViewRow)dr.Clone();
+		DataGridViewRow copy = (DataGridViewRow)dr.Clone();
 
-		log.Cells[0].Value = dr.Cells[0].Value;
-		log.Cells[1].Value = dr.Cells[1].Value;
+		copy.Cells[0].Value = dr.Cells[0].Value;
+		copy.Cells[1].Value = dr.Cells[1].Value;
 
 		Boolean moveOK = false;
 
 		if ((sender == this.btnUp) && (dr.Index > 0)) {
-			this.dgvUserRegEx.Rows.Insert(dr.Index - 1, log);
+			this.dgvUserRegEx.Rows.Insert(dr.Index - 1, copy);
 			moveOK = true;
 		} else if ((sender == this.btnDown) && (dr.Index < (this.dgvUserRegEx.Rows.Count - 1))) {
 			// The index is +2 because the original still occupies its slot until it is removed
 			// below. For example, with rows 0 to 3 and row 1 selected, the copy goes in at 3 and
 			// removing the original leaves it at 2. Moving up inserts at Index-1, which pushes the
 			// original down by one before it is removed.
-			this.dgvUserRegEx.Rows.Insert(dr.Index + 2, log);
+			this.dgvUserRegEx.Rows.Insert(dr.Index + 2, copy);
 			moveOK = true;
 		}
 
@@ -419,7 +419,7 @@ public sealed class SettingsForm : Form {
 			this.dgvUserRegEx.Rows.Remove(dr);
 			// Selection is restored to the same column in the moved row, so repeated presses keep
 			// moving the same entry.
-			log.Cells[selClm].Selected = true;
+			copy.Cells[selClm].Selected = true;
 		}
 	}
 }
