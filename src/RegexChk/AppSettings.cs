@@ -1,8 +1,6 @@
 using System;
 using System.Text;
 
-using RegexChk;
-
 namespace RegexChk
 {
     public class AppSettings
